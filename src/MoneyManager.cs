@@ -1,0 +1,50 @@
+namespace OBREVAN
+{
+    using UnityEngine;
+
+    /// <summary>
+    /// Kept across scenes: the player's money, kept in PlayerPrefs.
+    /// </summary>
+    public class MoneyManager : MonoBehaviour
+    {
+        static MoneyManager _instance;
+
+        const string MoneyKey = "Money";
+
+        public delegate void moneyEvent(int money);
+
+        public event moneyEvent OnMoneyUpdated;
+
+        public int money
+        {
+            get
+            {
+                return PlayerPrefs.GetInt(MoneyKey, 0);
+            }
+        }
+
+        public static MoneyManager instance
+        {
+            get
+            {
+                if (_instance == null)
+                {
+                    _instance = FindObjectOfType<MoneyManager>();
+                }
+
+                return _instance;
+            }
+        }
+
+        void Awake()
+        {
+            DontDestroyOnLoad(gameObject);
+        }
+
+        public void AddMoney(int count)
+        {
+            PlayerPrefs.SetInt(MoneyKey, money + count);
+            if (OnMoneyUpdated != null) OnMoneyUpdated(money);
+        }
+    }
+}
