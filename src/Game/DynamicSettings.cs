@@ -71,6 +71,7 @@ namespace OBREVAN.Game
         void Update()
         {
             dTime = Time.deltaTime;
+            CalcFPS();
         }
 
         void FixedUpdate()

@@ -67,7 +67,7 @@ namespace OBREVAN.Game.Guns {
 
             if (!IsDie) {
                 if (_canGo) {
-                    tform.Translate(translation * ds.fdTime);
+                    tform.Translate(translation * ds.fdTime, Space.World);
                 }
             }
             else {
