@@ -77,7 +77,8 @@ namespace UnityEngine
         public static void LoadScene(string name) { Load(SceneIndex(name), false); }
 
         /// <summary>
-        /// Every object not kept is destroyed, the scene is built, and then it wakes as a whole.
+        /// Every object not kept is destroyed, the scene is built, and then it wakes as a whole and
+        /// starts, so it is ready before its first frame is drawn.
         /// </summary>
         static void Load(int index, bool announce)
         {
@@ -99,6 +100,7 @@ namespace UnityEngine
             {
                 foreach (Component c in AllComponents()) Send(c, "OnLevelWasLoaded", index);
             }
+            RunStarts();
         }
 
         /// <summary>
@@ -195,9 +197,9 @@ namespace UnityEngine
 
         static void DestroyNow(Object obj)
         {
-            GameObject go = obj as GameObject;
-            if (go != null)
+            if (obj is GameObject)
             {
+                GameObject go = (GameObject)obj;
                 foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
                 foreach (Component c in go.components.ToArray()) DestroyNow(c);
                 go.destroyed = true;
@@ -208,10 +210,9 @@ namespace UnityEngine
             Component component = (Component)obj;
             if (component.destroyed) return;
             component.destroyed = true;
-            Behaviour b = component as Behaviour;
-            if (b != null && b.notifiedEnabled)
+            if (component is Behaviour && ((Behaviour)component).notifiedEnabled)
             {
-                b.notifiedEnabled = false;
+                ((Behaviour)component).notifiedEnabled = false;
                 Send(component, "OnDisable");
             }
             if (component.awoken) Send(component, "OnDestroy");
@@ -491,7 +492,9 @@ namespace UnityEngine
             foreach (Animator a in shown.OfType<Animator>())
             {
                 if (a.triggers.Count == 0) continue;
-                sb.AppendLine("animator " + a.name + ": " + string.Join(" ", a.triggers)
+                IEnumerable<string> runs = a.triggers.Select((t, i) => i > 0 && a.triggers[i - 1] == t ? null
+                    : t + (a.triggers.Skip(i).TakeWhile(u => u == t).Count() is int k && k > 1 ? " x" + k : ""));
+                sb.AppendLine("animator " + a.name + ": " + string.Join(" ", runs.Where(r => r != null))
                     + string.Concat(a.integers.Select(p => ", " + p.Key + " " + p.Value)));
                 a.triggers.Clear();
             }
