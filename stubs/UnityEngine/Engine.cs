@@ -25,7 +25,7 @@ namespace UnityEngine
         static readonly HashSet<Behaviour> started = new HashSet<Behaviour>();
         static HashSet<long> touching = new HashSet<long>();
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
-        static bool building;
+        static bool building, wasHeld;
         static float fixedTime;
 
         public static readonly List<string> Logs = new List<string>();
@@ -154,7 +154,7 @@ namespace UnityEngine
             }
             Behaviour b = c as Behaviour;
             if (b == null || !c.awoken) return;
-            bool on = active && b.enabled && !c.destroyed && go.live && go.activeInHierarchy;
+            bool on = active && b.enabled;
             if (on != b.notifiedEnabled)
             {
                 b.notifiedEnabled = on;
@@ -216,6 +216,7 @@ namespace UnityEngine
                 Send(component, "OnDisable");
             }
             if (component.awoken) Send(component, "OnDestroy");
+            if (component is Behaviour) started.Remove((Behaviour)component);
             if (!(component is Transform)) component.gameObject.components.Remove(component);
         }
 
@@ -373,8 +374,6 @@ namespace UnityEngine
                 Load(index, true);
             }
         }
-
-        static bool wasHeld;
 
         static void RunStarts()
         {
