@@ -213,16 +213,14 @@ namespace UnityEngine
     {
         internal static readonly HashSet<int> ignored = new HashSet<int>();
 
+        static int Key(int layer1, int layer2) { return Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2); }
+
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
         {
-            int key = Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2);
-            if (ignore) ignored.Add(key); else ignored.Remove(key);
+            if (ignore) ignored.Add(Key(layer1, layer2)); else ignored.Remove(Key(layer1, layer2));
         }
 
-        internal static bool Collides(int layer1, int layer2)
-        {
-            return !ignored.Contains(Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2));
-        }
+        internal static bool Collides(int layer1, int layer2) { return !ignored.Contains(Key(layer1, layer2)); }
     }
 
     public enum TextAnchor

@@ -344,19 +344,13 @@ namespace UnityEngine
             {
                 fixedTime += Time.fixedDeltaTime;
                 Time.deltaTime = Time.fixedDeltaTime;
-                foreach (Behaviour b in Running().ToArray())
-                {
-                    if (b.enabled && b.gameObject.activeInHierarchy) Send(b, "FixedUpdate");
-                }
+                SendToRunning("FixedUpdate");
                 Physics();
             }
             Time.deltaTime = frameDelta;
             if (Input.pressedThisFrame) MousePress();
             RunStarts();
-            foreach (Behaviour b in Running().ToArray())
-            {
-                if (b.enabled && b.gameObject.activeInHierarchy) Send(b, "Update");
-            }
+            SendToRunning("Update");
             Coroutine[] waiting = endOfFrame.ToArray();
             endOfFrame.Clear();
             foreach (Coroutine co in waiting) Resume(co);
@@ -372,6 +366,17 @@ namespace UnityEngine
                 int index = pendingLoad.Value;
                 pendingLoad = null;
                 Load(index, true);
+            }
+        }
+
+        /// <summary>
+        /// A behaviour that an earlier one disables or deactivates in the same pass is skipped.
+        /// </summary>
+        static void SendToRunning(string message)
+        {
+            foreach (Behaviour b in Running().ToArray())
+            {
+                if (b.enabled && b.gameObject.activeInHierarchy) Send(b, message);
             }
         }
 
