@@ -24,10 +24,18 @@ namespace OBREVAN {
             }
         }
 
+        static AnalyticsManager instance;
+
         /// <summary>
-        /// Kept across scenes so that each level load is reported to analytics.
+        /// The first one is kept across scenes so that each level load is reported to analytics;
+        /// a copy from loading its scene again removes itself.
         /// </summary>
         void Awake() {
+            if (instance != null) {
+                Destroy(gameObject);
+                return;
+            }
+            instance = this;
             DontDestroyOnLoad(gameObject);
         }
 
@@ -36,6 +44,7 @@ namespace OBREVAN {
         /// each scene.
         /// </summary>
         void OnLevelWasLoaded() {
+            if (instance != this) return;
             Analytics.gua.sendAppScreenHit(Application.loadedLevelName);
 
             if (GameEvents.instance) {

@@ -53,12 +53,11 @@ namespace OBREVAN
         }
 
         /// <summary>
-        /// The cap is the literal 5, not maxRank; the data is saved even when the rank does not
-        /// change.
+        /// The rank stops at maxRank; the data is saved even when the rank does not change.
         /// </summary>
         public void AddRank()
         {
-            if (gunData.rank < 5)
+            if (gunData.rank < maxRank)
             {
                 gunData.rank++;
             }

@@ -50,8 +50,16 @@ namespace OBREVAN
             }
         }
 
+        /// <summary>
+        /// The first one is kept across scenes; a copy from loading its scene again removes itself.
+        /// </summary>
         void Awake()
         {
+            if (instance != this)
+            {
+                Destroy(gameObject);
+                return;
+            }
             DontDestroyOnLoad(gameObject);
         }
 

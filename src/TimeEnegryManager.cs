@@ -39,8 +39,16 @@ namespace OBREVAN
             }
         }
 
+        /// <summary>
+        /// The first one is kept across scenes; a copy from loading its scene again removes itself.
+        /// </summary>
         void Awake()
         {
+            if (instance != this)
+            {
+                Destroy(gameObject);
+                return;
+            }
             DontDestroyOnLoad(gameObject);
             energy = PlayerPrefs.GetInt(EnergyKey, maxEnergy);
             energyTime = PlayerPrefs.HasKey(EnergyTimeKey) ? new DateTime(long.Parse(PlayerPrefs.GetString(EnergyTimeKey)), DateTimeKind.Utc) : DateTime.UtcNow;

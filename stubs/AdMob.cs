@@ -1,8 +1,10 @@
 // Stand-in for the AdMob controller of the Android native plug-in (AndroidAdMobController,
 // GoogleMobileAdBanner, GADBannerSize) and its PreviewScreenUtil: an ad service, not rebuilt.
-// Banners and interstitials are plain objects whose changes are logged. A load answers Loaded on
-// the next frame, as the plug-in's callbacks do; a show of a loaded interstitial raises Opened.
+// Banners and interstitials are plain objects whose changes are logged; a destroyed banner no
+// longer shows. A load answers Loaded (or FailedLoading) on the next frame, as the plug-in's
+// callbacks do; a show of a loaded interstitial raises Opened.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public enum GADBannerSize { SMART_BANNER }
@@ -12,6 +14,8 @@ public class GoogleMobileAdBanner
     public int id { get; private set; }
     readonly string unitId;
 
+    internal bool destroyed;
+
     public GoogleMobileAdBanner(int id, string unitId, TextAnchor anchor)
     {
         this.id = id;
@@ -19,15 +23,20 @@ public class GoogleMobileAdBanner
         Debug.Log("[admob] banner " + id + " (" + unitId + ") shown at " + anchor);
     }
 
-    public void Show() { Debug.Log("[admob] banner " + id + " (" + unitId + ") shown"); }
+    public void Show() { if (!destroyed) Debug.Log("[admob] banner " + id + " (" + unitId + ") shown"); }
     public void Hide() { Debug.Log("[admob] banner " + id + " (" + unitId + ") hidden"); }
 }
 
 public class AndroidAdMobController : MonoBehaviour
 {
     static AndroidAdMobController _instance;
-    int bannerCount;
+    readonly Dictionary<int, GoogleMobileAdBanner> banners = new Dictionary<int, GoogleMobileAdBanner>();
     bool loading, loaded, showWhenLoaded;
+
+    /// <summary>
+    /// Set by a test: loads fail, as they do with no network or no ad to fill.
+    /// </summary>
+    public bool failLoads;
 
     public event Action OnInterstitialLoaded;
     public event Action OnInterstitialOpened;
@@ -66,10 +75,16 @@ public class AndroidAdMobController : MonoBehaviour
 
     public GoogleMobileAdBanner CreateAdBanner(TextAnchor anchor, GADBannerSize size)
     {
-        return new GoogleMobileAdBanner(++bannerCount, BannersUunitId, anchor);
+        GoogleMobileAdBanner banner = new GoogleMobileAdBanner(banners.Count + 1, BannersUunitId, anchor);
+        banners[banner.id] = banner;
+        return banner;
     }
 
-    public void DestroyBanner(int id) { Debug.Log("[admob] banner " + id + " destroyed"); }
+    public void DestroyBanner(int id)
+    {
+        banners[id].destroyed = true;
+        Debug.Log("[admob] banner " + id + " destroyed");
+    }
 
     public void LoadInterstitialAd()
     {
@@ -98,6 +113,13 @@ public class AndroidAdMobController : MonoBehaviour
     {
         if (!loading) return;
         loading = false;
+        if (failLoads)
+        {
+            showWhenLoaded = false;
+            Debug.Log("[admob] interstitial (" + InterstisialUnitId + ") failed to load");
+            if (OnInterstitialFailedLoading != null) OnInterstitialFailedLoading();
+            return;
+        }
         loaded = true;
         if (OnInterstitialLoaded != null) OnInterstitialLoaded();
         if (showWhenLoaded)

@@ -20,6 +20,10 @@ namespace OBREVAN.Tests
             Click("ShopButton");
             Assert.Equal(1, Count("[analytics] screen hit: Menu"));
             Assert.Equal(1, Count("[analytics] screen hit: Shop"));
+            Application.LoadLevel("Start");
+            Wait(0.1f);
+            Assert.Equal(1, Count("[analytics] screen hit: Start"));
+            Assert.Equal(2, Count("[analytics] screen hit: Menu"));
         }
 
         [Fact]

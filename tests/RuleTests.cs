@@ -142,7 +142,7 @@ namespace OBREVAN.Tests
         }
 
         [Fact]
-        public void AdsController_ShowsLoaded_QueuesLoading_OrStartsANewInterstitial()
+        public void AdsController_ShowsLoaded_QueuesLoading_OrStartsANewInterstitial_AlsoAfterAFailedLoad()
         {
             AdsController ads = AdsManager.instance.adsController;
             ads.LoadInterstitial("unit-a");
@@ -159,16 +159,29 @@ namespace OBREVAN.Tests
             Assert.Equal(1, Count("interstitial (unit-c) shown"));
             ads.ShowInterstitial("");
             Assert.Equal(1, Count("error: iBannerId is null or empty"));
+            AndroidAdMobController.Instance.failLoads = true;
+            ads.LoadInterstitial("unit-d");
+            Engine.Step();
+            AndroidAdMobController.Instance.failLoads = false;
+            ads.ShowInterstitial();
+            Engine.Step();
+            Assert.Equal(1, Count("interstitial (unit-d) shown"));
         }
 
         [Fact]
-        public void AdsController_ShowsTheSameBannerAgain_AndReplacesOneOfAnotherUnit()
+        public void AdsController_ShowsTheSameBannerAgain_ReplacesOneOfAnotherUnit_AndMakesANewOneAfterADestroy()
         {
             AdsController ads = AdsManager.instance.adsController;
             ads.ShowSmartBanner("unit-a");
             ads.ShowSmartBanner("unit-a");
             ads.ShowSmartBanner("unit-b");
-            Assert.Equal(new[] { "[admob] banner 1 (unit-a) shown at LowerCenter", "[admob] banner 1 (unit-a) shown", "[admob] banner 1 destroyed", "[admob] banner 2 (unit-b) shown at LowerCenter" },
+            ads.HideSmartBanner(true);
+            ads.ShowSmartBanner("unit-b");
+            ads.DisableAds();
+            ads.EnableAds();
+            ads.ShowSmartBanner("unit-b");
+            Assert.Equal(new[] { "[admob] banner 1 (unit-a) shown at LowerCenter", "[admob] banner 1 (unit-a) shown", "[admob] banner 1 destroyed", "[admob] banner 2 (unit-b) shown at LowerCenter",
+                "[admob] banner 2 destroyed", "[admob] banner 3 (unit-b) shown at LowerCenter", "[admob] banner 3 destroyed", "[admob] banner 4 (unit-b) shown at LowerCenter" },
                 Engine.Logs.Where(l => l.Contains("banner")).ToArray());
         }
 

@@ -65,8 +65,14 @@ namespace Ads
             if (OnInterstitialAppLefted != null) OnInterstitialAppLefted();
         }
 
+        /// <summary>
+        /// A failed load ends the loading and the show queued for it, so the next ShowInterstitial
+        /// starts a new load.
+        /// </summary>
         private void OnInterstitialLoadingFail()
         {
+            iBannerIsLoading = false;
+            showIBannerAsap = false;
             if (OnInterstitialLoadingFailed != null) OnInterstitialLoadingFailed();
         }
 
@@ -100,6 +106,7 @@ namespace Ads
             if (smartBanner != null)
             {
                 aac.DestroyBanner(smartBanner.id);
+                smartBanner = null;
             }
         }
 
@@ -139,6 +146,7 @@ namespace Ads
                 if (destroy)
                 {
                     aac.DestroyBanner(smartBanner.id);
+                    smartBanner = null;
                 }
                 else
                 {

@@ -78,7 +78,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Every object not kept is destroyed, the scene is built, and then it wakes as a whole and
-        /// starts, so it is ready before its first frame is drawn.
+        /// starts, so it is ready before its first frame is drawn; what it destroys on waking never
+        /// starts.
         /// </summary>
         static void Load(int index, bool announce)
         {
@@ -100,6 +101,7 @@ namespace UnityEngine
             {
                 foreach (Component c in AllComponents()) Send(c, "OnLevelWasLoaded", index);
             }
+            DestroyPending();
             RunStarts();
         }
 
@@ -355,17 +357,22 @@ namespace UnityEngine
             endOfFrame.Clear();
             foreach (Coroutine co in waiting) Resume(co);
 
-            while (pendingDestroy.Count > 0)
-            {
-                Object obj = pendingDestroy[0];
-                pendingDestroy.RemoveAt(0);
-                DestroyNow(obj);
-            }
+            DestroyPending();
             if (pendingLoad.HasValue)
             {
                 int index = pendingLoad.Value;
                 pendingLoad = null;
                 Load(index, true);
+            }
+        }
+
+        static void DestroyPending()
+        {
+            while (pendingDestroy.Count > 0)
+            {
+                Object obj = pendingDestroy[0];
+                pendingDestroy.RemoveAt(0);
+                DestroyNow(obj);
             }
         }
 

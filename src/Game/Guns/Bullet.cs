@@ -87,12 +87,12 @@ namespace OBREVAN.Game.Guns {
 
         }
 
-        public void Initialise(Vector2 FingerTouch, Vector2 FromBulletsGo, GunType gType) {
+        public void Initialise(Vector2 FingerTouch, Vector2 FromBulletsGo, GunType gType, float addSpread = 0) {
             gunType = gType;
             GunData _Gun = GunsManager.instance.GetGun(gunType);
-            // The range is [-spread/4, spread] degrees, converted to radians, so deviation leans
-            // one way: spread 20 gives -5 to 20 degrees.
-            _alpha = Mathf.PI * (Random.Range(-_Gun.spread / 4f, _Gun.spread)) / 180.0f;
+            // The range is [-spread/4, spread] degrees, where spread is the gun's plus addSpread,
+            // converted to radians, so deviation leans one way: spread 20 gives -5 to 20 degrees.
+            _alpha = Mathf.PI * (Random.Range(-(_Gun.spread + addSpread) / 4f, _Gun.spread + addSpread)) / 180.0f;
             _rotateWhereGo = (Vector3)(FingerTouch - FromBulletsGo).normalized;
             // Standard 2D rotation of the unit direction by _alpha.
             whereGo.x = _rotateWhereGo.x * Mathf.Cos(_alpha) - _rotateWhereGo.y * Mathf.Sin(_alpha);

@@ -13,7 +13,7 @@ namespace OBREVAN.Game.Guns {
                 // repeat.
                 if (Input.GetMouseButtonDown(0) || (Input.touchCount >0 && Input.GetTouch(0).phase == TouchPhase.Began)) {
                     _bullet = ObjectsPoolScript.instance.GetBullet(gunType, FromStrike);
-                    _bullet.GetComponent<Bullet>().Initialise(FingerTouch, FromStrike, gunType);
+                    _bullet.GetComponent<Bullet>().Initialise(FingerTouch, FromStrike, gunType, spread);
                     cooldown = gun.cooldown;
                     nowBullets -= 1;
                     // 5 to the power of the streak, capped at 30: 1, 5, 25, then 30.
