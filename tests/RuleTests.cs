@@ -10,7 +10,7 @@ using Xunit;
 namespace OBREVAN.Tests
 {
     /// <summary>
-    /// The rules, branches and error paths that the jobs rest on.
+    /// The rules, branches and error paths that play rests on.
     /// </summary>
     public class RuleTests : GameTest
     {

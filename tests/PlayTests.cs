@@ -9,9 +9,9 @@ using Xunit;
 namespace OBREVAN.Tests
 {
     /// <summary>
-    /// One short test a job of JOBS.md, played through the example's scenes.
+    /// One short test for each thing a player does, played through the example's scenes.
     /// </summary>
-    public class JobTests : GameTest
+    public class PlayTests : GameTest
     {
         [Fact]
         public void Boot_MovesOnToMenu_AndSendsScreenHitPerLoad()
