@@ -63,7 +63,7 @@ namespace OBREVAN.Game.AI {
             _pointToGo = navPoint.GeneratePositionPoint();
             // The final point is reached exactly rather than within the random radius.
             if (navPoint.IsThisLastPoint()) {
-                _pointToGo = (Vector2)navPoint.ThisTransform.position;
+                _pointToGo = navPoint.ThisTransform.position;
             }
         }
 

@@ -93,7 +93,7 @@ namespace OBREVAN.Game.Guns {
             // The range is [-spread/4, spread] degrees, where spread is the gun's plus addSpread,
             // converted to radians, so deviation leans one way: spread 20 gives -5 to 20 degrees.
             _alpha = Mathf.PI * (Random.Range(-(_Gun.spread + addSpread) / 4f, _Gun.spread + addSpread)) / 180.0f;
-            _rotateWhereGo = (Vector3)(FingerTouch - FromBulletsGo).normalized;
+            _rotateWhereGo = (FingerTouch - FromBulletsGo).normalized;
             // Standard 2D rotation of the unit direction by _alpha.
             whereGo.x = _rotateWhereGo.x * Mathf.Cos(_alpha) - _rotateWhereGo.y * Mathf.Sin(_alpha);
             whereGo.y = _rotateWhereGo.x * Mathf.Sin(_alpha) + _rotateWhereGo.y * Mathf.Cos(_alpha);
