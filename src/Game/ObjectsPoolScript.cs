@@ -102,9 +102,10 @@ namespace OBREVAN.Game
         void Set(GameObject prefab, GameObject go)
         {
             go.SetActive(false);
-            if (!Pool(prefab).Contains(go))
+            List<GameObject> pool = Pool(prefab);
+            if (!pool.Contains(go))
             {
-                Pool(prefab).Add(go);
+                pool.Add(go);
             }
         }
     }
